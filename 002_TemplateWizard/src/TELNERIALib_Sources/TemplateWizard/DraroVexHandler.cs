@@ -266,7 +266,7 @@ namespace DraroVexHandler
             {
                 int firstDot = FullVersion.IndexOf('.');
                 string majorVersion = FullVersion.Substring(0, firstDot);
-                var availableTelneriaInstances = instances.GetSubKeyNames().Where(name => name.IndexOf($"Xtreme ToolkitPro v{majorVersion}.") == 0);
+                var availableTelneriaInstances = instances.GetSubKeyNames().Where(name => name.IndexOf($"Xtreme ToolkitPro v{majorVersion}.", StringComparison.OrdinalIgnoreCase) == 0);
 
                 foreach (string name in availableTelneriaInstances)
                 {
