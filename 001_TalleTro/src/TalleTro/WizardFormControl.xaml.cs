@@ -24,6 +24,7 @@ namespace TalleTro
         public WizardFormControl()
         {
             InitializeComponent();
+            DataContext = new WizardFormViewModel();
             Loaded += WizardFormControl_Loaded;
         }
 
