@@ -1,0 +1,2 @@
+#define IDR_MAINFRAME 128
+#define ID_FILE_NEW 57600
