@@ -31,7 +31,7 @@ namespace DraroVex
             while (begin != end && char.IsWhiteSpace(text[begin]))
                 ++begin;
             int r = end;
-            while (begin != r - 1 && char.IsWhiteSpace(text[r - 1]))
+            while (begin != r && char.IsWhiteSpace(text[r - 1]))
                 --r;
             return new Tuple<int, int>(begin, r);
         }
