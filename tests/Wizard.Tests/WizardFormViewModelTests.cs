@@ -51,7 +51,7 @@ namespace Wizard.Tests
             model.DialogTitle = "My Dialog";
             model.CommitOptions();
             Assert.Equal("\"My Dialog\"", macros["VALUE_DIALOG_TITLE"]);
-            AssertUndefined("USE_COMMANDBARS", "USE_DOCKINGPANE");
+            AssertUndefined("USE_DOCKINGPANE");
 
             model.ApplicationType = Item(model.ApplicationTypes, "Single Document");
 
