@@ -31,9 +31,10 @@ namespace Wizard.Tests
                 "/*@@*/#if defined(C) && defined(A)\r\nif C\r\n" +
                     "/*@@*/#ifdef A\r\nnested in a dropped block\r\n#endif/*@@*/\r\n" +
                 "#endif/*@@*/\r\n" +
+                "/*@@*/#if defined(C) && defined(A) || defined(B)\r\nand before or\r\n#endif/*@@*/\r\n" +
                 "end\r\n";
 
-            Assert.Equal("begin\r\nifdef A\r\nifndef C\r\nif\r\nnested B\r\nend\r\n", Run(SourceType.Cpp, input, true));
+            Assert.Equal("begin\r\nifdef A\r\nifndef C\r\nif\r\nnested B\r\nand before or\r\nend\r\n", Run(SourceType.Cpp, input, true));
         }
 
         [Fact]

@@ -242,7 +242,7 @@ namespace DraroVex
             return macros.ContainsKey(macro);
         }
 
-        bool EvaluateIf(string directive, int begin, ref int end)
+        bool EvaluateIf(string directive, int begin, ref int end, bool andPrefix = true)
         {
             begin = directive.TrimLeft(begin, end);
             EnsureNext(begin, end);
@@ -253,7 +253,7 @@ namespace DraroVex
                 res = EvaluateBraces(directive, begin, ref i);
             else
                 res = FetchMacroValue(directive, begin, ref i);
-            res ^= isNot;
+            res = (res ^ isNot) && andPrefix;
             i = directive.TrimLeft(i, end);
             if (i == end) return res;
             bool isOrOp = false;
@@ -279,8 +279,8 @@ namespace DraroVex
             }
             i = directive.TrimLeft(i, end);
             EnsureNext(i, end);
-            bool next = EvaluateIf(directive, i, ref end);
-            return isOrOp ? res | next : res & next;
+            bool next = EvaluateIf(directive, i, ref end, isOrOp || res);
+            return isOrOp ? res | next : next;
         }
 
         private bool EvaluateDirective(string directive)
