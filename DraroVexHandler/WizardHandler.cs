@@ -23,7 +23,7 @@ namespace DraroVexHandler
         private string vcXXX;
         private Charset charset;
         private UseOfMfc useOfMfc;
-        private string telneriaRootLocation = String.Empty;
+        private string toolkitProRootLocation = String.Empty;
 
         private static readonly string FullVersion = "24.0.0";
         private static readonly string Caption = $"Toolkit Pro {FullVersion} Wizard";
@@ -51,7 +51,7 @@ namespace DraroVexHandler
             }
 
             DeleteEmptyDirectories(projectPath);
-            ImportTelneriaDependencies(project);
+            ImportToolkitProDependencies(project);
 
             // Create .macros file
             StringBuilder macrosContents = new StringBuilder();
@@ -75,7 +75,6 @@ namespace DraroVexHandler
                 return;
             }
 
-            string indentationString = new String(' ', indentation * 2);
             List<ProjectItem> itemsForRemoval = new List<ProjectItem>();
 
             for (int i = 0; i <= items.Count; i++)
@@ -206,11 +205,11 @@ namespace DraroVexHandler
             this.vcXXX = "vc" + ((string)((dynamic)dte).Version).Split(new char[1] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[0].Replace(".", string.Empty);
         }
 
-        private string BuildLibPath(bool x64) => $"{telneriaRootLocation}\\Lib\\{vcXXX}{(x64 ? "x64" : String.Empty)}";
+        private string BuildLibPath(bool x64) => $"{toolkitProRootLocation}\\Lib\\{vcXXX}{(x64 ? "x64" : String.Empty)}";
 
-        private string BuildBinPath(bool x64) => $"{telneriaRootLocation}\\Bin\\{vcXXX}{(x64 ? "x64" : String.Empty)}";
+        private string BuildBinPath(bool x64) => $"{toolkitProRootLocation}\\Bin\\{vcXXX}{(x64 ? "x64" : String.Empty)}";
 
-        private string BuildSourcePath() => $"{telneriaRootLocation}\\Source";
+        private string BuildSourcePath() => $"{toolkitProRootLocation}\\Source";
 
         private void FixProjectConfiguration(Project project)
         {
@@ -266,9 +265,9 @@ namespace DraroVexHandler
             {
                 int firstDot = FullVersion.IndexOf('.');
                 string majorVersion = FullVersion.Substring(0, firstDot);
-                var availableTelneriaInstances = instances.GetSubKeyNames().Where(name => name.IndexOf($"Xtreme ToolkitPro v{majorVersion}.", StringComparison.OrdinalIgnoreCase) == 0);
+                var availableToolkitProInstances = instances.GetSubKeyNames().Where(name => name.IndexOf($"Xtreme ToolkitPro v{majorVersion}.", StringComparison.OrdinalIgnoreCase) == 0);
 
-                foreach (string name in availableTelneriaInstances)
+                foreach (string name in availableToolkitProInstances)
                 {
                     RegistryKey instance = instances.OpenSubKey(name);
 
@@ -287,7 +286,7 @@ namespace DraroVexHandler
             return installations;
         }
 
-        private bool ObtainTelneriaLocation()
+        private bool ObtainToolkitProLocation()
         {
             var installations = GetToolkitProInstances();
 
@@ -298,7 +297,7 @@ namespace DraroVexHandler
                     return false;
 
                 case 1:
-                    telneriaRootLocation = installations.First().Value;
+                    toolkitProRootLocation = installations.First().Value;
                     return true;
             }
 
@@ -309,12 +308,12 @@ namespace DraroVexHandler
                 return false;
             }
 
-            telneriaRootLocation = instancePicker.SelectedInstance;
+            toolkitProRootLocation = instancePicker.SelectedInstance;
 
             return true;
         }
 
-        private List<string> CollectTelneriaDependencies()
+        private List<string> CollectToolkitProDependencies()
         {
             List<string> dependencies = new List<string>();
 
@@ -468,9 +467,9 @@ namespace DraroVexHandler
             return success;
         }
 
-        private void ImportTelneriaDependencies(Project project)
+        private void ImportToolkitProDependencies(Project project)
         {
-            var dependencies = CollectTelneriaDependencies();
+            var dependencies = CollectToolkitProDependencies();
             StringBuilder failures = null;
 
             dynamic configurations = ((dynamic)project.Object).Configurations;
@@ -580,7 +579,7 @@ namespace DraroVexHandler
             {
                 SetDTE(automationObject);
 
-                if (!ObtainTelneriaLocation())
+                if (!ObtainToolkitProLocation())
                 {
                     BreakWizard();
                 }
