@@ -163,10 +163,10 @@ namespace DraroVex
             int begin = directive.Search(0, directive.Length, expectedDirective);
             if (0 > begin)
                 return false;
-            int begin2 = begin + expectedDirective.Length;
-            if (directive.Length == begin2 || !char.IsWhiteSpace(directive[begin2]))
+            int keywordEnd = begin + expectedDirective.Length;
+            if (directive.Length == keywordEnd || !char.IsWhiteSpace(directive[keywordEnd]))
                 throw new PreprocessorException("Invalid directive syntax");
-            range = directive.TrimRange(++begin2, directive.Length);
+            range = directive.TrimRange(++keywordEnd, directive.Length);
             if (range.Item1 == range.Item2)
                 throw new PreprocessorException("Directive requires expression");
             return true;

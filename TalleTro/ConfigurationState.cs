@@ -25,10 +25,10 @@ namespace TalleTro {
                 return states[MakeKeysIndex(keys)].Value.Data;
             }
             set {
-                string dict = MakeKeysIndex(keys);
-                states.Remove(dict);
+                string keysIndex = MakeKeysIndex(keys);
+                states.Remove(keysIndex);
                 var obj = new StringObject(value);
-                states.Add(dict, new StateValue() { Keys = ParseNameValueKeys(keys), Value = obj });
+                states.Add(keysIndex, new StateValue() { Keys = ParseNameValueKeys(keys), Value = obj });
                 if (0 > Values.IndexOf(obj)) {
                     Values.Add(obj);
                 }

@@ -34,7 +34,7 @@ namespace TalleTro
 
 		#region Members
 
-		const int numberOfRecentFiles = 10;
+		const int defaultNumberOfRecentFiles = 10;
 
 		private Dictionary<string, string> replacementDictionary;
 
@@ -253,7 +253,6 @@ namespace TalleTro
 			chartPalette["CHARTPALETTE_TROPICAL"] = "Tropical";
 			chartPalette["CHARTPALETTE_VIBRANT"] = "Vibrant";
 			chartPalette["CHARTPALETTE_VIBRANTPASTEL"] = "Vibrant Pastel";
-			chartPalette["CHARTPALETTE_VICTORIAN"] = "Victorian";
 			chartPalette["CHARTPALETTE_VICTORIAN"] = "Victorian";
 
 			// Initialize syntaxLanguage
@@ -510,7 +509,7 @@ namespace TalleTro
 			Define("ADVFTR_MANIFEST");
 			Define("ADVFTR_DPI_AWARE");
 
-			Define("VALUE_NUMBER_OF_RECENT_FILES", numberOfRecentFiles.ToString());
+			Define("VALUE_NUMBER_OF_RECENT_FILES", defaultNumberOfRecentFiles.ToString());
 
 			// Signal the update
 			NotifyPropertyChanged();
@@ -728,7 +727,7 @@ namespace TalleTro
 
 					// Set value only if new
 					if (!replacementDictionary.ContainsKey("VALUE_NUMBER_OF_RECENT_FILES"))
-						NumberOfRecentFiles = numberOfRecentFiles;
+						NumberOfRecentFiles = defaultNumberOfRecentFiles;
 
 					// Set value only if new
 					if (!replacementDictionary.ContainsKey("ENABLE_STYLES_SWITCHING"))
