@@ -68,7 +68,7 @@ namespace DraroVexHandler
             Trace.WriteLine($".macros contents:\n{macrosFileContents}\n -- EOF .macros --");
         }
 
-        private static void RemoveFilesFromProject(ProjectItems items, List<string> files, int indentation = 1)
+        private static void RemoveFilesFromProject(ProjectItems items, List<string> files)
         {
             if (items == null)
             {
@@ -113,7 +113,7 @@ namespace DraroVexHandler
                 }
                 else
                 {
-                    RemoveFilesFromProject(item.ProjectItems, files, indentation + 1);
+                    RemoveFilesFromProject(item.ProjectItems, files);
                 }
             }
 
