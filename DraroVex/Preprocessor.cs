@@ -161,7 +161,7 @@ namespace DraroVex
         bool TestDirective(string directive, string expectedDirective, ref Tuple<int, int> range)
         {
             int begin = directive.Search(0, directive.Length, expectedDirective);
-            if (0 > begin)
+            if (directive.TrimLeft(0, directive.Length) != begin)
                 return false;
             int keywordEnd = begin + expectedDirective.Length;
             if (directive.Length == keywordEnd || !char.IsWhiteSpace(directive[keywordEnd]))

@@ -24,6 +24,7 @@ namespace Wizard.Tests
                 "/*@@*/#ifdef A\r\nifdef A\r\n#endif/*@@*/\r\n" +
                 "/*@@*/#ifndef C\r\nifndef C\r\n#endif/*@@*/\r\n" +
                 "/*@@*/#ifndef A\r\nifndef A\r\n#endif/*@@*/\r\n" +
+                "/*@@*/#ifndef ifdef_C\r\nifndef ifdef_C\r\n#endif/*@@*/\r\n" +
                 "/*@@*/#if (defined(C) || defined(A)) && !defined(C)\r\nif\r\n" +
                     "/*@@*/#ifdef B\r\nnested B\r\n#endif/*@@*/\r\n" +
                     "/*@@*/#if defined(C) || !(defined(A) && defined(B))\r\nnested if\r\n#endif/*@@*/\r\n" +
@@ -34,7 +35,7 @@ namespace Wizard.Tests
                 "/*@@*/#if defined(C) && defined(A) || defined(B)\r\nand before or\r\n#endif/*@@*/\r\n" +
                 "end\r\n";
 
-            Assert.Equal("begin\r\nifdef A\r\nifndef C\r\nif\r\nnested B\r\nand before or\r\nend\r\n", Run(SourceType.Cpp, input, true));
+            Assert.Equal("begin\r\nifdef A\r\nifndef C\r\nifndef ifdef_C\r\nif\r\nnested B\r\nand before or\r\nend\r\n", Run(SourceType.Cpp, input, true));
         }
 
         [Fact]
