@@ -682,6 +682,7 @@ namespace TalleTro
 			get { return appType.Current; }
 			set
 			{
+				var commandBarsWereNone = !IsRibbonConfiguration && !IsCommandBarsConfiguration;
 				dialogCommandBars.Deactivate();
 				frameCommandBars.Deactivate();
 				appType.Current = value;
@@ -720,7 +721,7 @@ namespace TalleTro
 				}
 				else // Frame
 				{
-					previouslyNone = !IsRibbonConfiguration && !IsCommandBarsConfiguration;
+					previouslyNone = commandBarsWereNone;
 
 					// Unsupported on frames only
 					Undefine("VALUE_DIALOG_TITLE");

@@ -83,6 +83,18 @@ namespace Wizard.Tests
         }
 
         [Fact]
+        public void FrameApplicationTypeKeepsCustomizationOffAndResetsItAfterNone()
+        {
+            model.EnableCustomization = false;
+            model.ApplicationType = Item(model.ApplicationTypes, "Single Document");
+            AssertUndefined("MFSTYLES_CUSTOMIZABLE");
+
+            model.CommandBarsType = Item(model.CommandBarsTypes, "None");
+            model.ApplicationType = Item(model.ApplicationTypes, "Multiple Documents");
+            AssertDefined("CMDBARS_RIBBON", "MFSTYLES_CUSTOMIZABLE", "ENABLE_STYLES_SWITCHING");
+        }
+
+        [Fact]
         public void VisualStyleSelectsItsThemeAndSettings()
         {
             model.VisualStyle = Item(model.VisualStyles, "Office 2013");
