@@ -387,6 +387,7 @@ namespace DraroVexHandler
             Directory = 1
         }
         [DllImport("kernel32.dll")]
+        [return: MarshalAs(UnmanagedType.I1)]
         private static extern bool CreateSymbolicLink(string lpSymlinkFileName, string lpTargetFileName, SymbolicLink dwFlags);
 
         private static bool LinkDependency(string dependencyPath, string targetPath)
